@@ -624,7 +624,7 @@ public class Actions : MonoBehaviour {
     	Application.OpenURL(theUrl);
 	}
 
-	public void bling(float x1, float y1){
+	public void bling(float x1 = 0, float y1 = 0){
 		Instantiate(MainGameLogic.BlingPrefab, new Vector3(x1, y1, 0), Quaternion.identity);
 	}
 }

@@ -312,7 +312,7 @@ public class PopupManager : MonoBehaviour {
     /// et is passed on as the "engelTeufel" entry. Layer 12 keeps tutorials apart from the layer-10
     /// popups.
     /// </summary>
-    public void ShowTutorial(string title, string message, string btnText, int et)
+    public void ShowTutorial(string title, string message, string btnText, int et = 0)
     {
         Dialogs.replacePlayerName(ref message);
         Dictionary<string, string> thisPopUp = new Dictionary<string, string>();
@@ -348,7 +348,7 @@ public class PopupManager : MonoBehaviour {
 	/// Unknown names show nothing. Only the automat, roulette and poker animations get winning;
 	/// streetfight gets just reingewinn.
 	/// </summary>
-	public void ShowAnimation(string aniName, bool winning, int reingewinn) {
+	public void ShowAnimation(string aniName, bool winning, int reingewinn = 0) {
 		if (aniName == "automat") {
 			GameObject PopupClone = Instantiate (AnimationAutomat, new Vector3(0,0,0),Quaternion.identity) as GameObject;
 			PopupClone.layer = 10;
