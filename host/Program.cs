@@ -1,0 +1,190 @@
+// The console host: builds the scene, runs its first frame and plays commands from standard input, one a
+// line (wait, click, tap, type, slide, drag, hit, look, quit); one frame runs after each command.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static void Main()
+	{
+		Scene.Build();
+		Engine.Frame();
+		string line;
+		while ((line = Console.ReadLine()) != null && Run(line))
+		{
+		}
+	}
+
+	// Runs one command, then one frame; false once the game has quit.
+	public static bool Run(string line)
+	{
+		string[] words = line.Trim().Split(' ');
+		string rest = string.Join(" ", words.Skip(1));
+		bool press = false;
+		switch (words[0])
+		{
+			case "wait":
+				int frames = (int)Math.Round(Number(words[1]) * (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60));
+				for (int i = 0; i < frames; i++)
+				{
+					Engine.Frame();
+				}
+				break;
+			case "click":
+				press = Click(rest);
+				break;
+			case "tap":
+				press = true;
+				break;
+			case "type":
+				Find(words[1])?.GetComponent<InputField>().text = string.Join(" ", words.Skip(2));
+				break;
+			case "slide":
+				Find(words[1])?.GetComponent<Slider>().value = Number(words[2]);
+				break;
+			case "drag":
+				Drag(string.Join(" ", words.Skip(1).SkipLast(2)), new Vector3(Number(words[^2]), Number(words[^1]), 0));
+				break;
+			case "hit":
+				Hit(string.Join(" ", words.Skip(1).SkipLast(1)), words[^1]);
+				break;
+			case "look":
+				Look();
+				break;
+			case "quit":
+				return false;
+			case "":
+				return true;
+			default:
+				Console.WriteLine("unknown command: " + line);
+				return true;
+		}
+		Engine.Frame(press);
+		return !Application.isQuitting;
+	}
+
+	static float Number(string text)
+	{
+		return float.Parse(text, CultureInfo.InvariantCulture);
+	}
+
+	// The newest active object of that name.
+	static GameObject Find(string name)
+	{
+		GameObject found = Engine.Objects.LastOrDefault(o => o.name == name && o.activeInHierarchy);
+		if (found == null)
+		{
+			Console.WriteLine("nothing active is named " + name);
+		}
+		return found;
+	}
+
+	static void Send(GameObject o, string message, params object[] args)
+	{
+		foreach (Component c in o.GetComponents<Component>())
+		{
+			Engine.SendMessage(c, message, args);
+		}
+	}
+
+	static bool Click(string name)
+	{
+		GameObject o = Find(name);
+		if (o == null)
+		{
+			return false;
+		}
+		Button button = o.GetComponent<Button>();
+		Toggle toggle = o.GetComponent<Toggle>();
+		if (button != null)
+		{
+			if (button.interactable)
+			{
+				button.onClick.Invoke();
+			}
+		}
+		else if (toggle != null)
+		{
+			toggle.isOn = !toggle.isOn;
+			toggle.onValueChanged.Invoke(toggle.isOn);
+		}
+		else
+		{
+			Send(o, "OnMouseDown");
+			Send(o, "OnMouseUp");
+		}
+		return true;
+	}
+
+	// A drag spans frames: the item follows the mouse for one frame before it is let go.
+	static void Drag(string name, Vector3 to)
+	{
+		GameObject o = Find(name);
+		if (o == null)
+		{
+			return;
+		}
+		Input.mousePosition = to;
+		Send(o, "OnMouseDown");
+		Send(o, "OnMouseDrag");
+		Engine.Frame();
+		Send(o, "OnMouseUp");
+	}
+
+	// The physics stand-in: the object collides with a collider carrying the tag.
+	static void Hit(string name, string tag)
+	{
+		GameObject o = Find(name);
+		if (o == null)
+		{
+			return;
+		}
+		GameObject other = new GameObject(tag) { tag = tag };
+		Send(o, "OnCollisionEnter2D", new Collision2D(other.AddComponent<Collider2D>()));
+		UnityEngine.Object.Destroy(other);
+	}
+
+	static void Look()
+	{
+		GameObject[] shown = Engine.Objects.Where(o => o.activeInHierarchy).ToArray();
+		foreach (GameObject o in shown)
+		{
+			Text text = o.GetComponent<Text>();
+			if (text != null && text.text != "")
+			{
+				Console.WriteLine(PathOf(o.transform) + ": " + text.text.Replace("\n", " "));
+			}
+		}
+		foreach (GameObject o in shown)
+		{
+			Button button = o.GetComponent<Button>();
+			Toggle toggle = o.GetComponent<Toggle>();
+			Slider slider = o.GetComponent<Slider>();
+			if (button != null)
+			{
+				Console.WriteLine("[click] " + o.name + (button.interactable ? "" : " (disabled)"));
+			}
+			else if (toggle != null)
+			{
+				Console.WriteLine("[click] " + o.name + (toggle.isOn ? " (on)" : " (off)"));
+			}
+			else if (slider != null)
+			{
+				Console.WriteLine("[slide] " + o.name + " " + slider.minValue + ".." + slider.maxValue + " = " + slider.value);
+			}
+			else if (o.GetComponents<MonoBehaviour>().Any(c => c.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null))
+			{
+				Console.WriteLine("[click] " + o.name);
+			}
+		}
+	}
+
+	static string PathOf(Transform t)
+	{
+		return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+	}
+}

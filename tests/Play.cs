@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// A fresh host scene for each test, with its own save folder and a fixed random seed, played with the
+// host's commands. The output of those commands (look, sounds, analytics) is what Run returns.
+public sealed class Play : IDisposable
+{
+	readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+	readonly string folder = Directory.CreateTempSubdirectory("play").FullName;
+
+	public Play(Action beforeStart = null)
+	{
+		Application.persistentDataPath = folder;
+		Console.SetOut(output);
+		Console.SetError(TextWriter.Null);
+		beforeStart?.Invoke();
+		UnityEngine.Random.InitState(7);
+		Scene.Build();
+		Engine.Frame();
+	}
+
+	public string Run(params string[] commands)
+	{
+		int from = output.GetStringBuilder().Length;
+		foreach (string command in commands)
+		{
+			Program.Run(command);
+		}
+		return output.ToString().Substring(from);
+	}
+
+	public T Get<T>(string name = "MainGameLogic")
+	{
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	public string Stat(string key)
+	{
+		return Get<GameStats>().getStat(key);
+	}
+
+	public void Set(string key, string value)
+	{
+		Get<GameStats>().setStat(key, value);
+	}
+
+	// A new game for Hans without the rules, with the clock running from 07:01 of day 1.
+	public void NewGame()
+	{
+		Run("click Weiter", "click Neues Spiel", "type PName Hans", "click Los", "click A2");
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		Assert.Empty(Engine.Errors);
+		Directory.Delete(folder, true);
+	}
+}
