@@ -19,12 +19,11 @@ public static class Program
 		}
 	}
 
-	// Runs one command, then one frame; false once the game has quit.
+	// Runs one frame with the command as the player's input; false once the game has quit.
 	public static bool Run(string line)
 	{
 		string[] words = line.Trim().Split(' ');
 		string rest = string.Join(" ", words.Skip(1));
-		bool press = false;
 		switch (words[0])
 		{
 			case "wait":
@@ -35,35 +34,36 @@ public static class Program
 				}
 				break;
 			case "click":
-				press = Click(rest);
+				Engine.Frame(() => Click(rest), true);
 				break;
 			case "tap":
-				press = true;
+				Engine.Frame(null, true);
 				break;
 			case "type":
-				Find(words[1])?.GetComponent<InputField>().text = string.Join(" ", words.Skip(2));
+				Engine.Frame(() => Find(words[1])?.GetComponent<InputField>().text = string.Join(" ", words.Skip(2)));
 				break;
 			case "slide":
-				Find(words[1])?.GetComponent<Slider>().value = Number(words[2]);
+				Engine.Frame(() => Find(words[1])?.GetComponent<Slider>().value = Number(words[2]));
 				break;
 			case "drag":
 				Drag(string.Join(" ", words.Skip(1).SkipLast(2)), new Vector3(Number(words[^2]), Number(words[^1]), 0));
 				break;
 			case "hit":
-				Hit(string.Join(" ", words.Skip(1).SkipLast(1)), words[^1]);
+				Engine.Frame(() => Hit(string.Join(" ", words.Skip(1).SkipLast(1)), words[^1]));
 				break;
 			case "look":
+				// What the screen shows at the end of the frame.
+				Engine.Frame();
 				Look();
 				break;
 			case "quit":
 				return false;
 			case "":
-				return true;
+				break;
 			default:
 				Console.WriteLine("unknown command: " + line);
-				return true;
+				break;
 		}
-		Engine.Frame(press);
 		return !Application.isQuitting;
 	}
 
@@ -91,12 +91,12 @@ public static class Program
 		}
 	}
 
-	static bool Click(string name)
+	static void Click(string name)
 	{
 		GameObject o = Find(name);
 		if (o == null)
 		{
-			return false;
+			return;
 		}
 		Button button = o.GetComponent<Button>();
 		Toggle toggle = o.GetComponent<Toggle>();
@@ -117,22 +117,29 @@ public static class Program
 			Send(o, "OnMouseDown");
 			Send(o, "OnMouseUp");
 		}
-		return true;
 	}
 
-	// A drag spans frames: the item follows the mouse for one frame before it is let go.
+	// A drag spans two frames: the item follows the mouse for one, and is let go in the next.
 	static void Drag(string name, Vector3 to)
 	{
-		GameObject o = Find(name);
-		if (o == null)
+		GameObject o = null;
+		Engine.Frame(() =>
 		{
-			return;
-		}
-		Input.mousePosition = to;
-		Send(o, "OnMouseDown");
-		Send(o, "OnMouseDrag");
-		Engine.Frame();
-		Send(o, "OnMouseUp");
+			o = Find(name);
+			if (o != null)
+			{
+				Input.mousePosition = to;
+				Send(o, "OnMouseDown");
+				Send(o, "OnMouseDrag");
+			}
+		});
+		Engine.Frame(() =>
+		{
+			if (o != null)
+			{
+				Send(o, "OnMouseUp");
+			}
+		});
 	}
 
 	// The physics stand-in: the object collides with a collider carrying the tag.
@@ -176,7 +183,7 @@ public static class Program
 			{
 				Console.WriteLine("[slide] " + o.name + " " + slider.minValue + ".." + slider.maxValue + " = " + slider.value);
 			}
-			else if (o.GetComponents<MonoBehaviour>().Any(c => c.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null))
+			else if (o.GetComponents<MonoBehaviour>().Any(c => new[] { "OnMouseDown", "OnMouseDrag" }.Any(m => c.GetType().GetMethod(m, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)))
 			{
 				Console.WriteLine("[click] " + o.name);
 			}

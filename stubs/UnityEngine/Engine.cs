@@ -68,12 +68,13 @@ namespace UnityEngine
 			}
 		}
 
-		// Runs one frame: Start for new components, Update, due invokes and coroutines, then destroys.
-		public static void Frame(bool mousePressed = false)
+		// Runs one frame: Start for new components, then the player's input (mouse events, with the
+		// button pressed for this frame when mousePressed), Update, due invokes and coroutines, and at
+		// the end the destroys.
+		public static void Frame(Action input = null, bool mousePressed = false)
 		{
 			frameCount++;
 			now += 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
-			Input.pressed = mousePressed;
 
 			foreach (Component c in Components.ToList())
 			{
@@ -83,6 +84,8 @@ namespace UnityEngine
 					SendMessage(c, "Start");
 				}
 			}
+			Input.pressed = mousePressed;
+			input?.Invoke();
 			foreach (Component c in Components.ToList())
 			{
 				if (c.started && Runs(c))
