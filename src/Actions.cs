@@ -38,7 +38,7 @@ public class Actions : MonoBehaviour {
 	// Generic Actions
 	public void payPowerBill(){
 		// The bill is paid only when money covers costPower and schulden_strom is exactly 1; the
-		// analytics event below is sent whether or not payment happened.
+		// analytics event is sent only when it was paid.
 		int tmpGeld = int.Parse( GameStats.getStat("geld") );
 		int theCost =  int.Parse( GameStats.getStat("costPower") );
 		int tmpStrom = int.Parse( GameStats.getStat("schulden_strom") );
@@ -49,10 +49,10 @@ public class Actions : MonoBehaviour {
 			GameStats.setStat("schulden_strom", "0");
 			// Re-evaluates the time of day after the bill is cleared, using the current hour.
 			MainGameLogic.checkDayTime(int.Parse( GameStats.getStat("t_hour") ));
+			AnalyticsEvent.Custom("Stromrechnung bezahlt");
 		}else{
 			PopupManager.ShowPopup("Tonto","strom_teuer","Meh.");
 		}
-		AnalyticsEvent.Custom("Stromrechnung bezahlt");
 	}
 
 	public bool sleepOverNight(){
@@ -300,11 +300,12 @@ public class Actions : MonoBehaviour {
 			this.tempBeratungen = tmpBeratungen;
 			this.tempAnswer = theAnswer;
 
-			// Answers other than 0 or 1 still count as a visit but give no pressure reduction.
-			if(theAnswer == 0){
+			// Answer 1 (A1) gives the larger pressure reduction, answer 2 (A2) the smaller; any other
+			// answer still counts as a visit but gives none.
+			if(theAnswer == 1){
 				MainGameLogic.DruckAbnahme(30, 1, 1, 50, true);
 			}
-			else if(theAnswer == 1){
+			else if(theAnswer == 2){
 				MainGameLogic.DruckAbnahme(30, 1, 1, 25, true);
 			}
 
@@ -324,7 +325,7 @@ public class Actions : MonoBehaviour {
 			return true;
 
 		}else{
-			PopupManager.ShowPopup("Berater","noVisitToday",Dialogs.General["ok"]);
+			PopupManager.ShowPopup("Berater",Dialogs.Berater["noVisitToday"],Dialogs.General["ok"]);
 			return false;
 		}
 	}
@@ -560,9 +561,9 @@ public class Actions : MonoBehaviour {
 		PopupManager.ShowPopup("Razzia","polizei",Dialogs.General["meh"]);
 		int geld = int.Parse(GameStats.getStat("geld"));
 		int gspiele = int.Parse(GameStats.getStat("gspiele"));
-		// The whole balance is recorded as money staked and then confiscated; checkUnlockPoker
+		// The whole balance is added to the money staked and then confiscated; checkUnlockPoker
 		// later compares geld_eingesetzt against 250.
-		int geld_eingesetzt = geld;
+		float geld_eingesetzt = float.Parse(GameStats.getStat("geld_eingesetzt")) + geld;
 		gspiele += 1;
 		GameStats.setStat("geld_eingesetzt", geld_eingesetzt.ToString());
 		GameStats.setStat("gspiele",gspiele.ToString());
@@ -583,10 +584,10 @@ public class Actions : MonoBehaviour {
 		int hoursToFeierabend;
 		int minutesToFeierabend;
 
-		// Work ends at 16:00. Example: starting 08:20 gives 8 hours and 60 - 20 + 480 = 520
-		// minutes, ending at 17:00 rather than 16:00, because the full extra hour is added.
+		// Work ends at 16:00. Example: starting 08:20 gives 8 hours and 60 - 20 + 420 = 460
+		// minutes, ending at 16:00.
 		hoursToFeierabend = 16 - t_hour;
-		minutesToFeierabend = 60 - t_minute + ((hoursToFeierabend)*60);
+		minutesToFeierabend = 60 - t_minute + ((hoursToFeierabend-1)*60);
 
 
 		MainGameLogic.proTickAbnahme(1);

@@ -84,9 +84,8 @@ public class PopupGambleControl : MonoBehaviour {
 		{
 			int geld = int.Parse(GameStats.getStat("geld"));
 			int minStreetfight = int.Parse(GameStats.getStat("minStreetfight"));
-			// Strictly greater: money exactly equal to the minimum is refused here although the
-			// slider accepts it.
-			if (geld > minStreetfight)
+			// Money equal to the minimum is enough, as the slider and Actions.gamble accept it.
+			if (geld >= minStreetfight)
 			{
 				PopupManager.ShowAnimation("streetfight", true, (int)EinsatzSlider.value);
 			}

@@ -116,9 +116,9 @@ public class PopupMinigameControl : MonoBehaviour {
         PortraitRahim.SetActive(true);
         MainGameLogic.Minigames[1].SetActive(false);
         int highestLevel = int.Parse(GameStats.getStat("level_skater"));
-        // Uses the stored level read before it is overwritten below. Example: level 3,
-        // distancePerLevel 500 gives 3*500*0.1 = 150m.
-        int nextLevelDistance = Mathf.FloorToInt(highestLevel * distancePerLevel * 0.1f);
+        // The target of the next level. Example: new level 3, distancePerLevel 500 gives
+        // 3*500*0.1 = 150m.
+        int nextLevelDistance = Mathf.FloorToInt(newLevel * distancePerLevel * 0.1f);
 
         // The score is shown at a tenth of its value, floored, matching the 0.1 factor in
         // nextLevelDistance; 1234 shows as "123m".

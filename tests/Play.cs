@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -39,6 +40,12 @@ public sealed class Play : IDisposable
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
+	// The newest object of that name, shown or not.
+	public GameObject Object(string name)
+	{
+		return Engine.Objects.Last(o => o.name == name);
+	}
+
 	public string Stat(string key)
 	{
 		return Get<GameStats>().getStat(key);
@@ -47,6 +54,30 @@ public sealed class Play : IDisposable
 	public void Set(string key, string value)
 	{
 		Get<GameStats>().setStat(key, value);
+	}
+
+	// A text from the Dialogs as look prints it.
+	public string Says(string text)
+	{
+		return text.Replace("[PLAYER]", Stat("player_name")).Replace("\n", " ");
+	}
+
+	public Dialogs Dialogs { get { return Get<Dialogs>(); } }
+
+	// Fixes the random sequence at the first seed whose next draw is the wanted one.
+	public void Seed(Func<bool> wanted)
+	{
+		int seed = 0;
+		while (true)
+		{
+			UnityEngine.Random.InitState(seed);
+			if (wanted())
+			{
+				UnityEngine.Random.InitState(seed);
+				return;
+			}
+			seed++;
+		}
 	}
 
 	// A new game for Hans without the rules, with the clock running from 07:01 of day 1.
