@@ -12,11 +12,11 @@ public sealed class Play : IDisposable
 {
 	readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;
-	readonly string folder = Directory.CreateTempSubdirectory("play").FullName;
+	public readonly string Folder = Directory.CreateTempSubdirectory("play").FullName;
 
 	public Play(Action beforeStart = null)
 	{
-		Application.persistentDataPath = folder;
+		Application.persistentDataPath = Folder;
 		Console.SetOut(output);
 		Console.SetError(TextWriter.Null);
 		beforeStart?.Invoke();
@@ -90,6 +90,6 @@ public sealed class Play : IDisposable
 	{
 		Console.SetOut(console);
 		Assert.Empty(Engine.Errors);
-		Directory.Delete(folder, true);
+		Directory.Delete(Folder, true);
 	}
 }
