@@ -1,5 +1,5 @@
 // The console host: builds the scene, runs its first frame and plays commands from standard input, one a
-// line (wait, click, tap, type, slide, drag, hit, look, quit); one frame runs after each command.
+// line (wait, click, tap, type, slide, drag, hit, look, quit); each command is the input of one frame.
 using System;
 using System.Globalization;
 using System.Linq;

@@ -35,7 +35,6 @@ namespace UnityEngine
 	{
 		float alpha = 1f;
 		public void SetAlpha(float value) { alpha = value; }
-		public float GetAlpha() { return alpha; }
 	}
 
 	// Plays when it awakes and stays alive until its duration has passed.
@@ -62,7 +61,7 @@ namespace UnityEngine
 
 	public class Animator : Component
 	{
-		public readonly HashSet<string> triggers = new HashSet<string>();
+		readonly HashSet<string> triggers = new HashSet<string>();
 		public void SetTrigger(string name) { triggers.Add(name); }
 		public void ResetTrigger(string name) { triggers.Remove(name); }
 	}

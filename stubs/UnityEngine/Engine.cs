@@ -350,7 +350,6 @@ namespace UnityEngine
 				}
 				return copy;
 			}
-			if (value is System.Collections.Generic.HashSet<string> set) return new HashSet<string>(set);
 			return value != null && copies.TryGetValue(value, out object mapped) ? mapped : value;
 		}
 	}

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && !this; }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
@@ -134,7 +133,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -174,7 +173,7 @@ namespace UnityEngine
 
 		public Quaternion rotation { get { return Quaternion.Euler(euler); } set { euler = value.eulerAngles; } }
 
-		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
+		public Transform parent { get { return parentTransform; } }
 
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{

@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeOutBounce, easeInBack, easeOutQuart, easeOutSine, easeInOutSine }
+	public enum EaseType { easeOutBounce, easeInBack, easeOutQuart, easeOutSine, easeInOutSine }
 
 	enum Kind { Position, Scale, Value }
 
