@@ -72,15 +72,31 @@ public static class Program
 		return float.Parse(text, CultureInfo.InvariantCulture);
 	}
 
-	// The newest active object of that name.
-	static GameObject Find(string name)
+	// The newest active object of that name; for a click, the newest one on the screen.
+	static GameObject Find(string name, bool onScreen = false)
 	{
-		GameObject found = Engine.Objects.LastOrDefault(o => o.name == name && o.activeInHierarchy);
+		GameObject found = Engine.Objects.LastOrDefault(o => o.name == name && o.activeInHierarchy && (!onScreen || OnScreen(o)));
 		if (found == null)
 		{
-			Console.WriteLine("nothing active is named " + name);
+			Console.WriteLine((onScreen ? "nothing on the screen is named " : "nothing active is named ") + name);
 		}
 		return found;
+	}
+
+	// UI inside the canvas's rectangle, world objects inside the camera's view: an orthographic camera
+	// of size 5 at 16:9 shows x -8.9..8.9 and y -5..5 around it.
+	static bool OnScreen(GameObject o)
+	{
+		Transform canvas = GameObject.FindGameObjectWithTag("Canvas").transform;
+		Transform t = o.transform;
+		while (t != null && t != canvas)
+		{
+			t = t.parent;
+		}
+		Transform view = t == canvas ? canvas : Camera.main.transform;
+		Vector2 size = t == canvas ? ((RectTransform)canvas).sizeDelta : new Vector2(17.8f, 10);
+		Vector3 at = o.transform.position - view.position;
+		return Math.Abs(at.x) <= size.x / 2 && Math.Abs(at.y) <= size.y / 2;
 	}
 
 	static void Send(GameObject o, string message, params object[] args)
@@ -93,7 +109,7 @@ public static class Program
 
 	static void Click(string name)
 	{
-		GameObject o = Find(name);
+		GameObject o = Find(name, true);
 		if (o == null)
 		{
 			return;
@@ -157,13 +173,21 @@ public static class Program
 
 	static void Look()
 	{
-		GameObject[] shown = Engine.Objects.Where(o => o.activeInHierarchy).ToArray();
+		GameObject[] shown = Engine.Objects.Where(o => o.activeInHierarchy && OnScreen(o)).ToArray();
 		foreach (GameObject o in shown)
 		{
 			Text text = o.GetComponent<Text>();
 			if (text != null && text.text != "")
 			{
 				Console.WriteLine(PathOf(o.transform) + ": " + text.text.Replace("\n", " "));
+			}
+		}
+		foreach (GameObject o in shown)
+		{
+			Sprite sprite = o.GetComponent<Image>()?.sprite ?? o.GetComponent<SpriteRenderer>()?.sprite;
+			if (sprite != null)
+			{
+				Console.WriteLine(PathOf(o.transform) + ": [" + sprite.name + "]");
 			}
 		}
 		foreach (GameObject o in shown)

@@ -27,6 +27,10 @@ public static class Scene
 		stats.kletterCost = "10";
 		stats.kickerCost = "5";
 		logic.tickInterval = 1;
+		// Hengst's call on day 2 announces his street fight in the alley; Jenny's call on day 3 gives the
+		// counselling address.
+		logic.mapGasseDay = 2;
+		logic.mapBeraterDay = 3;
 		splayer.Music = Clips("Musik", 7);
 		splayer.ActionSounds = Clips("Aktion", 16);
 		splayer.GameSounds = Clips("Spielsound", 3);
@@ -35,14 +39,15 @@ public static class Scene
 		Obj("Main Camera", null).AddComponent<Camera>();
 		GameObject canvas = Obj("Canvas", null);
 		canvas.tag = "Canvas";
+		((RectTransform)canvas.transform).sizeDelta = new Vector2(1600, 900);
 		GameObject overlay = Obj("TutorialAusblender", canvas, false);
 		overlay.AddComponent<CanvasRenderer>();
 		logic.TutorialAusblender = popups.TutorialAusblender = tutorial.TutorialAusblender = overlay;
 
-		GameObject intro = Obj("0-Intro", null);
+		GameObject intro = Obj("0-Intro", canvas);
 		Btn("Weiter", intro, logic, "ShowMainMenu");
 
-		GameObject menu = Obj("1-Menu", null, false);
+		GameObject menu = Obj("1-Menu", canvas, false);
 		logic.MenuButtons = new[] {
 			Btn("Neues Spiel", menu, logic, "ShowPlayerNameInput"),
 			Btn("Spiel laden", menu, logic, "AskLoadGame"),
@@ -63,7 +68,7 @@ public static class Scene
 		logic.MainMenuOptions = Obj("MainMenuOptions", menu, false);
 		Btn("Highscores zuruecksetzen", logic.MainMenuOptions, stats, "resetTopscores");
 
-		GameObject game = Obj("2-Game", null, false);
+		GameObject game = Obj("2-Game", canvas, false);
 		logic.guiBG = Obj("guiBG", game).AddComponent<Image>();
 		logic.guiTag = Label("guiTag", game);
 		logic.TimeDisplay = Obj("TimeDisplay", game);
@@ -89,7 +94,7 @@ public static class Scene
 		logic.cardButton = Btn("Ereigniskarte", game, logic, "cardClicked");
 		logic.OptionsMenu = Obj("OptionsMenu", game, false);
 		Btn("Weiter", logic.OptionsMenu, logic, "ToggleOptions");
-		Btn("Hauptmenue", logic.OptionsMenu, logic, "QuitToMenu");
+		Btn("Hauptmenue", logic.OptionsMenu, logic, "ToggleOptions").onClick.AddListener(logic, "QuitToMenu");
 		Button options = Btn("Optionen", game, logic, "ToggleOptions");
 		CheckToggle fullScreen = Check("Vollbild", logic.OptionsMenu, logic, "ToggleFullscreen", options);
 		fullScreen.checkFullscreen = true;
@@ -98,16 +103,16 @@ public static class Scene
 		Btn("Spiel beenden", logic.OptionsMenu, logic, "QuitGame");
 		logic.OptionsButton = options.gameObject;
 
-		GameObject end = Obj("3-GameEnd", null, false);
+		GameObject end = Obj("3-GameEnd", canvas, false);
 		GameEnd gameEnd = end.AddComponent<GameEnd>();
 		gameEnd.AuswertungText = Label("Auswertung", end);
 		gameEnd.ScoreText = Label("Punkte", end);
 		Btn("Zum Menue", end, logic, "ShowMainMenu");
 		logic.GameEnd = end;
 
-		GameObject credits = Obj("6-Credits", null, false);
+		GameObject credits = Obj("6-Credits", canvas, false);
 		Btn("Zurueck", credits, logic, "HideCredits");
-		logic.GameStateObjects = new[] { intro, menu, game, end, Obj("4-Leer", null, false), Obj("5-Leer", null, false), credits };
+		logic.GameStateObjects = new[] { intro, menu, game, end, Obj("4-Leer", canvas, false), Obj("5-Leer", canvas, false), credits };
 
 		logic.Map = Obj("Map", null, false);
 		logic.Map.transform.position = new Vector3(0, 10, 0);
@@ -165,7 +170,7 @@ public static class Scene
 		Hotspot(at[6], "Infoterminal", "popupPC", null, null);
 		Hotspot(at[6], "Plakat", "popupUrl", null, "url_VerspielNicht");
 
-		GameObject tonto = Obj("Tonto", null);
+		GameObject tonto = Obj("Tonto", canvas);
 		SetMood mood = tonto.AddComponent<SetMood>();
 		mood.TheHead = Obj("Kopf", tonto);
 		mood.TheHead.AddComponent<Image>();
@@ -173,9 +178,9 @@ public static class Scene
 		mood.TheBody.AddComponent<Image>();
 		logic.TontoChar = tonto;
 
-		logic.TontoPC = BuildTontoPC();
+		logic.TontoPC = BuildTontoPC(canvas);
 
-		logic.BeraterPC = Obj("BeraterPC", null, false);
+		logic.BeraterPC = Obj("BeraterPC", canvas, false);
 		logic.BeraterPC.AddComponent<PopTween>();
 		PopupBeraterPC terminal = logic.BeraterPC.AddComponent<PopupBeraterPC>();
 		terminal.title = Label("Titel", logic.BeraterPC);
@@ -184,7 +189,7 @@ public static class Scene
 		Btn("Zurueck", logic.BeraterPC, terminal, "PrevPage");
 		Btn("Schliessen", logic.BeraterPC, terminal, "ClosePC");
 
-		popups.PopupWardrobe = Obj("PopupWardrobe", null, false);
+		popups.PopupWardrobe = Obj("PopupWardrobe", canvas, false);
 		Btn("Kopf+", popups.PopupWardrobe, mood, "headPlus");
 		Btn("Kopf-", popups.PopupWardrobe, mood, "headMinus");
 		Btn("Koerper+", popups.PopupWardrobe, mood, "bodyPlus");
@@ -198,9 +203,9 @@ public static class Scene
 		Engine.FinishLoading();
 	}
 
-	static GameObject BuildTontoPC()
+	static GameObject BuildTontoPC(GameObject canvas)
 	{
-		GameObject pc = Obj("TontoPC", null, false);
+		GameObject pc = Obj("TontoPC", canvas, false);
 		PopupTontoPC desktop = pc.AddComponent<PopupTontoPC>();
 		desktop.DesktopContainer = Obj("Desktop", pc);
 		desktop.desktopbtn_blog = Btn("Blog", desktop.DesktopContainer, desktop, "startQuiz").gameObject;

@@ -167,13 +167,12 @@ public class Actions : MonoBehaviour {
 		int tmpSchulden = int.Parse( GameStats.getStat("schulden_hengst") );
 		int tmpGeld = int.Parse( GameStats.getStat("geld") );
 		Debug.Log("schuldenHengst: "+tmpSchulden);
-		// A new loan is only given while the debt stat is 0. The debt is stored as the flag 1
-		// rather than the amount lent.
+		// A new loan is only given while the debt stat is 0.
 		if(tmpSchulden == 0){
 			PopupManager.ShowPopup("Hengst","visit_neuSchulden",Dialogs.General["thanks"]);
 			tmpGeld += 1000;
 			GameStats.setStat("geld", tmpGeld.ToString());
-			GameStats.setStat("schulden_hengst", "1");
+			GameStats.setStat("schulden_hengst", "1000");
 			Splayer.PlayAction(3);
 			AnalyticsEvent.Custom("Schulden bei Hengst");
 
@@ -400,7 +399,7 @@ public class Actions : MonoBehaviour {
 			// Craving 0..100 is mapped to mood 1..4 and truncated to int first, so fractional
 			// craving is dropped.
 			moodToShow = GameStats.map( (int)(float.Parse( GameStats.getStat("suchtdruck") )),0, 100, 1, 4 );
-			GameObject.Find("Tonto").GetComponent<SetMood>().showMood(moodToShow);
+			MainGameLogic.TontoChar.GetComponent<SetMood>().showMood(moodToShow);
 			return moodToShow;
 		}else{
 			return 0;

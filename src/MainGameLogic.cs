@@ -718,6 +718,7 @@ public class MainGameLogic : MonoBehaviour
 
 		} else if (daytime == 2) {
 
+			Locations [0].transform.Find ("BG").GetComponent<SpriteRenderer> ().sprite = GameStats.getStat ("schulden_strom") == "1" ? wohnungTagOhneStrom : wohnungTagMitStrom;
 			Locations [3].transform.Find ("BG").GetComponent<SpriteRenderer> ().sprite = parkTagOhneFreunde;
 
 			btnMarius.SetActive (false);
@@ -725,6 +726,7 @@ public class MainGameLogic : MonoBehaviour
 			MariusMissionButton.SetActive (false);
 
 		} else if (daytime == 3) {
+			Locations [0].transform.Find ("BG").GetComponent<SpriteRenderer> ().sprite = GameStats.getStat ("schulden_strom") == "1" ? wohnungTagOhneStrom : wohnungTagMitStrom;
 			Locations [3].transform.Find ("BG").GetComponent<SpriteRenderer> ().sprite = parkTagFreunde;
 
 			btnMarius.SetActive (true);

@@ -235,6 +235,7 @@ public class PopupManager : MonoBehaviour {
             CancelInvoke("countdownTimer");
             bonus = (float)earn * 0.25f;
             earn = earn + Mathf.FloorToInt(bonus);
+            GameStats.setStat("geld", (int.Parse(GameStats.getStat("geld")) + Mathf.FloorToInt(bonus)).ToString());
         }
         
         // Reads karriere after Actions.dailywork has run. The values 2, 4, 6 and 8 add a promotion

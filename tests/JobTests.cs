@@ -112,30 +112,39 @@ public class JobTests
 		using (Play play = new Play())
 		{
 			play.NewGame();
-			play.Set("t_day", "6");
+			// With the map closed, no place is on the screen.
+			string closed = play.Run("wait 1", "click 2-Spielhalle", "look");
+			Assert.Contains("Location/Wohnung/Ort: Wohnung", closed);
+			Assert.DoesNotContain("[click] 2-Spielhalle", closed);
 			play.Set("tutorial_optout", "0");
-			Assert.Contains(play.Says(play.Dialogs.Tutorial["tut_map"]), play.Run("click Karte", "look"));
-			play.Run("click Weiter");
+			// On day 1 the map shows neither the alley (from day 2) nor the counselling (from day 3).
+			string map = play.Run("wait 1", "click Karte", "wait 0.5", "look");
+			Assert.Contains(play.Says(play.Dialogs.Tutorial["tut_map"]), map);
+			Assert.Contains("[click] 4-Casino", map);
+			Assert.DoesNotContain("[click] 5-Gasse", map);
+			Assert.DoesNotContain("[click] 6-Beratung", map);
+			play.Run("click Weiter", "click 7-Zurueck");
+			play.Set("t_day", "6");
 			play.Set("tutorial_optout", "1");
-			Assert.Contains(play.Says(play.Dialogs.Map["smarkt"]), play.Run("click 1-Supermarkt", "look"));
-			Assert.Contains(play.Says(play.Dialogs.Map["casino"]), play.Run("click OK", "click 4-Casino", "look"));
-			Assert.Contains(play.Says(play.Dialogs.Map["beratung"]), play.Run("click OK", "click 6-Beratung", "look"));
+			Assert.Contains(play.Says(play.Dialogs.Map["smarkt"]), play.Run("wait 1", "click Karte", "wait 0.5", "click 1-Supermarkt", "look"));
+			Assert.Contains(play.Says(play.Dialogs.Map["casino"]), play.Run("click OK", "wait 1", "click Karte", "wait 0.5", "click 4-Casino", "look"));
+			Assert.Contains(play.Says(play.Dialogs.Map["beratung"]), play.Run("click OK", "wait 1", "click Karte", "wait 0.5", "click 6-Beratung", "look"));
 
-			string park = play.Run("click OK", "click 3-Park", "look");
+			string park = play.Run("click OK", "wait 1", "click Karte", "wait 0.5", "click 3-Park", "look");
 			Assert.Contains("music: Musik0", park);
 			Assert.Contains("[click] Marius", park);
 			Assert.Equal("parkTagFreunde", play.Object("Park").transform.Find("BG").GetComponent<UnityEngine.SpriteRenderer>().sprite.name);
 			Assert.DoesNotContain("[click] Marius", play.Run("click Marius", "wait 0.1", "look"));
 			play.Run("click X");
 
-			Assert.DoesNotContain("[click] Poker", play.Run("click 2-Spielhalle", "look"));
+			Assert.DoesNotContain("[click] Poker", play.Run("wait 1", "click Karte", "wait 0.5", "click 2-Spielhalle", "look"));
 			play.Set("geld_eingesetzt", "250");
 			Assert.Contains("[click] Poker", play.Run("look"));
 			play.Set("t_hour", "20");
-			string night = play.Run("click 3-Park", "look");
+			string night = play.Run("wait 1", "click Karte", "wait 0.5", "click 3-Park", "look");
 			Assert.DoesNotContain("[click] Marius", night);
 			Assert.Equal("parkNacht", play.Object("Park").transform.Find("BG").GetComponent<UnityEngine.SpriteRenderer>().sprite.name);
-			Assert.Contains("[click] Hengst", play.Run("click 5-Gasse", "look"));
+			Assert.Contains("[click] Hengst", play.Run("wait 1", "click Karte", "wait 0.5", "click 5-Gasse", "look"));
 		}
 	}
 
@@ -170,7 +179,7 @@ public class JobTests
 		{
 			play.NewGame();
 			play.Set("t_day", "6");
-			Assert.Contains("[slide] Einsatz 1..15 = 1", play.Run("click 2-Spielhalle", "click Automat", "look"));
+			Assert.Contains("[slide] Einsatz 1..15 = 1", play.Run("wait 1", "click Karte", "wait 0.5", "click 2-Spielhalle", "click Automat", "look"));
 			// The first game always wins: round(10 * 2.4 - 1) = 23 for a stake of 10, 13 net.
 			string result = play.Run("slide Einsatz 10", "click Spielen", "wait 2", "look");
 			Assert.Contains("PopAutomat(Clone)/Gewonnen/Betrag: 13 €", result);
@@ -190,7 +199,7 @@ public class JobTests
 			Assert.Contains(play.Says(play.Dialogs.Barkeeper["polizei"]), play.Run("click Spielen", "wait 1", "look"));
 			Assert.Equal("0", play.Stat("geld"));
 			Assert.Equal("360", play.Stat("geld_eingesetzt"));
-			string broke = play.Run("click OK", "click 2-Spielhalle", "look");
+			string broke = play.Run("click OK", "wait 1", "click Karte", "wait 0.5", "click 2-Spielhalle", "look");
 			Assert.Contains("[click] Poker", broke);
 
 			Assert.Contains("[slide] Einsatz 0..0 = 0", play.Run("click Automat", "look"));
@@ -206,7 +215,7 @@ public class JobTests
 			play.NewGame();
 			play.Set("t_day", "6");
 			play.Set("t_hour", "12");
-			Assert.Contains(play.Says(play.Dialogs.Gamble["streetfight_day"]), play.Run("click 5-Gasse", "click Strassenkampf", "wait 1", "look"));
+			Assert.Contains(play.Says(play.Dialogs.Gamble["streetfight_day"]), play.Run("wait 1", "click Karte", "wait 0.5", "click 5-Gasse", "click Strassenkampf", "wait 1", "look"));
 			play.Set("t_hour", "21");
 			play.Set("geld", "100");
 			// Money equal to the minimum stake is enough.
@@ -228,7 +237,7 @@ public class JobTests
 			play.NewGame();
 			play.Set("t_day", "6");
 			play.Set("t_hour", "9");
-			play.Run("click 1-Supermarkt", "wait 1");
+			play.Run("wait 1", "click Karte", "wait 0.5", "click 1-Supermarkt", "wait 1");
 			Assert.True(play.Object("Haken1").activeSelf);
 			Assert.False(play.Object("Haken2").activeSelf);
 			Assert.Contains("Minigames/GameClock/Countdown: 30", play.Run("click Regale", "look"));
@@ -237,7 +246,8 @@ public class JobTests
 			Assert.Contains("Geld verdient: 43€", result);
 			Assert.Equal("16", play.Stat("t_hour"));
 			Assert.Equal("1", play.Stat("karriere"));
-			Assert.Equal("60", play.Stat("geld"));
+			// The early-finish bonus is paid too.
+			Assert.Equal("68", play.Stat("geld"));
 			Assert.Contains(play.Says(play.Dialogs.Job["schonGearbeitet"]), play.Run("click OK", "click Regale", "wait 1", "look"));
 		}
 	}
@@ -252,7 +262,7 @@ public class JobTests
 			play.Set("t_hour", "9");
 			play.Set("geld", "100");
 			play.Set("karriere", "3");
-			play.Run("click 1-Supermarkt", "wait 0.1", "click Kassenschublade", "wait 0.1");
+			play.Run("wait 1", "click Karte", "wait 0.5", "click 1-Supermarkt", "wait 0.1", "click Kassenschublade", "wait 0.1");
 			// Caught with a chance of 25 + day in 100.
 			play.Seed(() => UnityEngine.Random.Range(0, 100) < 31);
 			Assert.Contains(play.Says(play.Dialogs.Job["polizei"]), play.Run("click A1", "look"));
@@ -273,7 +283,7 @@ public class JobTests
 			play.NewGame();
 			play.Set("t_day", "6");
 			play.Set("t_hour", "8");
-			Assert.Contains(play.Says(play.Dialogs.Marius["mood2"]), play.Run("click 3-Park", "click Marius", "wait 1", "look"));
+			Assert.Contains(play.Says(play.Dialogs.Marius["mood2"]), play.Run("wait 1", "click Karte", "wait 0.5", "click 3-Park", "click Marius", "wait 1", "look"));
 			play.Run("click A2", "wait 1", "click A1", "wait 1", "click OK");
 			Assert.Equal("45", play.Stat("geld"));
 			play.Run("click Marius", "wait 1", "click A2", "wait 1", "click A2");
@@ -308,7 +318,7 @@ public class JobTests
 			play.NewGame();
 			play.Set("t_day", "6");
 			float before = float.Parse(play.Stat("suchtdruck"));
-			string kicker = play.Run("click 2-Spielhalle", "click Kicker", "wait 0.1", "click A1", "look");
+			string kicker = play.Run("wait 1", "click Karte", "wait 0.5", "click 2-Spielhalle", "click Kicker", "wait 0.1", "click A1", "look");
 			Assert.Contains("analytics: Kicker", kicker);
 			Assert.NotNull(UnityEngine.GameObject.Find("PopKicker(Clone)"));
 			Assert.Equal("20", play.Stat("geld"));
@@ -316,7 +326,7 @@ public class JobTests
 			play.Run("wait 2.5");
 			Assert.Null(UnityEngine.GameObject.Find("PopKicker(Clone)"));
 
-			string climbing = play.Run("click 3-Park", "click Kletterpark", "wait 0.1", "click A1", "look");
+			string climbing = play.Run("wait 1", "click Karte", "wait 0.5", "click 3-Park", "click Kletterpark", "wait 0.1", "click A1", "look");
 			Assert.Contains("analytics: Kletterpark", climbing);
 			Assert.NotNull(UnityEngine.GameObject.Find("PopKlettern(Clone)"));
 			Assert.Equal("10", play.Stat("geld"));
@@ -334,7 +344,7 @@ public class JobTests
 			play.Set("t_day", "6");
 			play.Set("t_hour", "9");
 			play.Set("suchtdruck", "80");
-			string visit = play.Run("click 6-Beratung", "click Berater", "wait 1", "look");
+			string visit = play.Run("wait 1", "click Karte", "wait 0.5", "click 6-Beratung", "click Berater", "wait 1", "look");
 			Assert.Contains(play.Says(play.Dialogs.Berater["visit1"]), visit);
 			Assert.Contains("A1/Text: " + play.Dialogs.Berater["visit1_t1"], visit);
 			// The first answer halves the craving.
@@ -368,11 +378,16 @@ public class JobTests
 			Assert.Contains(play.Says(play.Dialogs.Tonto["strom_teuer"]), refused);
 			Assert.DoesNotContain("analytics: Stromrechnung bezahlt", refused);
 			play.Set("geld", "100");
-			Assert.Contains("analytics: Stromrechnung bezahlt", play.Run("click OK", "click Stromrechnung", "wait 1", "click A1"));
+			play.Set("t_hour", "12");
+			// Paid at midday, the flat has its day picture with power at once.
+			string paid = play.Run("click OK", "click Stromrechnung", "wait 1", "click A1", "look");
+			Assert.Contains("analytics: Stromrechnung bezahlt", paid);
+			Assert.Contains("Location/Wohnung/BG: [wohnungTagMitStrom]", paid);
 			Assert.Equal("50", play.Stat("geld"));
-			Assert.Contains("[click] Online-Poker", play.Run("wait 1", "click PC", "wait 1", "look"));
-			// While the PC is open, Actions.checkMood cannot find the hidden Tonto and throws every frame.
-			UnityEngine.Engine.Errors.Clear();
+			// The hotspots are hidden under the open PC, and nothing is thrown.
+			string pc = play.Run("click OK", "wait 1", "click PC", "wait 1", "look");
+			Assert.Contains("[click] Online-Poker", pc);
+			Assert.DoesNotContain("[click] Bett", pc);
 		}
 	}
 
@@ -393,8 +408,8 @@ public class JobTests
 			// Marius asks for help on day 4; his mission button starts the blog.
 			play.Set("mariusMissionStarted", "1");
 			play.Set("allowBlogToday", "1");
-			Assert.Contains(play.Says(play.Dialogs.Marius["helfen1"]), play.Run("click 3-Park", "wait 0.1", "click Mission", "look"));
-			string quiz = play.Run("click OK", "click 0-Wohnung", "wait 0.1", "click PC", "wait 0.1", "click Blog", "look");
+			Assert.Contains(play.Says(play.Dialogs.Marius["helfen1"]), play.Run("wait 1", "click Karte", "wait 0.5", "click 3-Park", "wait 0.1", "click Mission", "look"));
+			string quiz = play.Run("click OK", "wait 1", "click Karte", "wait 0.5", "click 0-Wohnung", "wait 0.1", "click PC", "wait 0.1", "click Blog", "look");
 			Assert.Contains("PC/Quiz/QuizTitle: RECHERCHE #1", quiz);
 			Assert.Contains("TontoPC/Notiz1/Text: " + play.Says(play.Dialogs.Blog["q1_hint"]), quiz);
 			string right = RightAnswer(play, quiz, "q1");
@@ -404,7 +419,6 @@ public class JobTests
 			Assert.Contains("TontoPC/BlogSeite/BlogMessage: " + play.Says(play.Dialogs.Blog["q1_blog"]), typed);
 			Assert.Contains("[click] Eintrag1", typed);
 			Assert.Contains("open url: " + play.Dialogs.Urls["url_blog1"], play.Run("click Notiz1", "wait 0.1", "click A1"));
-			UnityEngine.Engine.Errors.Clear();
 		}
 	}
 
@@ -431,12 +445,15 @@ public class JobTests
 			play.Set("t_day", "6");
 			play.Set("t_hour", "21");
 			play.Set("geld", "1000");
-			Assert.Contains(play.Says(play.Dialogs.Hengst["visit_schulden"]), play.Run("click 5-Gasse", "click Hengst", "look"));
+			Assert.Contains(play.Says(play.Dialogs.Hengst["visit_schulden"]), play.Run("wait 1", "click Karte", "wait 0.5", "click 5-Gasse", "click Hengst", "look"));
 			Assert.Contains(play.Says(play.Dialogs.Hengst["visit_schuldenZahlen"]), play.Run("click A2", "look"));
 			Assert.Equal("0", play.Stat("geld"));
 			Assert.Contains(play.Says(play.Dialogs.Hengst["visit_neuSchulden"]), play.Run("click OK", "click Hengst", "wait 0.1", "click A1", "look"));
 			Assert.Equal("1000", play.Stat("geld"));
 			Assert.Contains(play.Says(play.Dialogs.Hengst["visit_mehrSchulden"]), play.Run("click OK", "click Hengst", "wait 0.1", "click A1", "look"));
+			// The new loan costs what was lent to repay.
+			play.Run("click OK", "click Hengst", "wait 0.1", "click A2");
+			Assert.Equal("0", play.Stat("geld"));
 			play.Set("status_hengst", "1");
 			Assert.Contains(play.Says(play.Dialogs.Hengst["visit_knast"]), play.Run("click OK", "click Hengst", "look"));
 		}
@@ -449,7 +466,7 @@ public class JobTests
 		{
 			play.NewGame();
 			play.Set("t_day", "6");
-			Assert.Contains(play.Says(play.Dialogs.Barkeeper["visit0"]), play.Run("click 2-Spielhalle", "click Barkeeper", "look"));
+			Assert.Contains(play.Says(play.Dialogs.Barkeeper["visit0"]), play.Run("wait 1", "click Karte", "wait 0.5", "click 2-Spielhalle", "click Barkeeper", "look"));
 			Assert.Contains(play.Says(play.Dialogs.Barkeeper["visit1"]), play.Run("click OK", "click Barkeeper", "look"));
 			play.Set("geld_eingesetzt", "250");
 			Assert.Contains(play.Says(play.Dialogs.Barkeeper["poker"]), play.Run("click OK", "wait 0.1", "click Barkeeper", "look"));
@@ -501,17 +518,14 @@ public class JobTests
 		{
 			play.NewGame();
 			play.Set("t_day", "6");
-			play.Run("wait 0.1");
-			UnityEngine.UI.Image head = play.Object("Kopf").GetComponent<UnityEngine.UI.Image>();
-			UnityEngine.UI.Image body = play.Object("Koerper").GetComponent<UnityEngine.UI.Image>();
-			Assert.Equal("HeadSprites2", head.sprite.name);
+			Assert.Contains("Tonto/Kopf: [HeadSprites2]", play.Run("look"));
 			play.Set("suchtdruck", "90");
-			play.Run("wait 0.1");
-			Assert.Equal("HeadSprites3", head.sprite.name);
-			Assert.Equal("ETSprites2", play.Object("ETImage").GetComponent<UnityEngine.UI.Image>().sprite.name);
-			play.Run("click Kleiderschrank", "click Kopf+", "click Koerper-", "click X", "wait 0.1");
-			Assert.Equal("HeadSpritesB3", head.sprite.name);
-			Assert.Equal("BodySpritesDet3", body.sprite.name);
+			string craving = play.Run("look");
+			Assert.Contains("Tonto/Kopf: [HeadSprites3]", craving);
+			Assert.Contains("2-Game/ETImage: [ETSprites2]", craving);
+			string dressed = play.Run("click Kleiderschrank", "click Kopf+", "click Koerper-", "click X", "look");
+			Assert.Contains("Tonto/Kopf: [HeadSpritesB3]", dressed);
+			Assert.Contains("Tonto/Koerper: [BodySpritesDet3]", dressed);
 		}
 	}
 
@@ -522,9 +536,9 @@ public class JobTests
 		{
 			play.NewGame();
 			play.Set("geld", "77");
-			play.Run("click 3-Park");
+			play.Run("wait 1", "click Karte", "wait 0.5", "click 3-Park");
 			play.Set("geld", "88");
-			play.Run("click Optionen", "click Hauptmenue");
+			play.Run("wait 1", "click Optionen", "click Hauptmenue");
 			play.Run("click Spiel laden", "click A1", "wait 0.1");
 			Assert.Equal("88", play.Stat("geld"));
 			Assert.True(play.Object("Wohnung").activeSelf);
@@ -579,16 +593,19 @@ public class JobTests
 		{
 			play.NewGame();
 			play.Set("t_day", "6");
-			string options = play.Run("click Optionen", "look");
+			string options = play.Run("wait 1", "click Optionen", "look");
 			Assert.Contains("[click] Musik (on)", options);
 			Assert.Contains("[click] Vollbild (off)", options);
 			Assert.Contains("full screen: on", play.Run("click Vollbild"));
 			play.Run("click Musik", "click Sounds");
-			Assert.DoesNotContain("music:", play.Run("click Weiter", "click 3-Park"));
-			Assert.Contains("[click] Sounds (off)", play.Run("click Optionen", "look"));
-			Assert.Contains("music: Musik0", play.Run("click Musik", "click Sounds", "click Weiter", "click 0-Wohnung", "click 3-Park"));
+			Assert.DoesNotContain("music:", play.Run("click Weiter", "wait 1", "click Karte", "wait 0.5", "click 3-Park"));
+			Assert.Contains("[click] Sounds (off)", play.Run("wait 1", "click Optionen", "look"));
+			Assert.Contains("music: Musik0", play.Run("click Musik", "click Sounds", "click Weiter", "wait 1", "click Karte", "wait 0.5", "click 0-Wohnung", "wait 1", "click Karte", "wait 0.5", "click 3-Park"));
 
-			play.Run("click Optionen", "click Hauptmenue", "click Optionen", "click Highscores zuruecksetzen");
+			// The options close on the way to the menu.
+			play.Run("wait 1", "click Optionen", "click Hauptmenue");
+			Assert.DoesNotContain("[click] Hauptmenue", play.Run("click Neues Spiel", "type PName Hans", "click Los", "click A2", "look"));
+			play.Run("wait 1", "click Optionen", "click Hauptmenue", "click Optionen", "click Highscores zuruecksetzen");
 			Assert.Contains("1-Menu/Highscores/Name2: Marius", play.Run("look"));
 			Assert.Contains("[click] Zurueck", play.Run("click Credits", "look"));
 			Assert.Contains("[click] Neues Spiel", play.Run("click Zurueck", "look"));
@@ -606,14 +623,14 @@ public class JobTests
 			play.NewGame();
 			play.Set("t_day", "6");
 			play.Set("t_hour", "9");
-			Assert.Contains("music: Musik5", play.Run("click 1-Supermarkt"));
-			Assert.Contains("music: Musik3", play.Run("click Karriereplan", "click 2-Spielhalle"));
-			Assert.Contains("music: Musik1", play.Run("click 5-Gasse"));
-			string map = play.Run("click Karte", "click 7-Zurueck");
+			Assert.Contains("music: Musik5", play.Run("wait 1", "click Karte", "wait 0.5", "click 1-Supermarkt"));
+			Assert.Contains("music: Musik3", play.Run("click Karriereplan", "wait 1", "click Karte", "wait 0.5", "click 2-Spielhalle"));
+			Assert.Contains("music: Musik1", play.Run("wait 1", "click Karte", "wait 0.5", "click 5-Gasse"));
+			string map = play.Run("wait 1", "click Karte", "wait 0.5", "click 7-Zurueck");
 			Assert.Contains("sound: Aktion5", map);
 			Assert.Contains("sound: Aktion6", map);
 			play.Set("t_hour", "20");
-			Assert.Contains("music: Musik6", play.Run("click 5-Gasse"));
+			Assert.Contains("music: Musik6", play.Run("wait 1", "click Karte", "wait 0.5", "click 5-Gasse"));
 		}
 	}
 
@@ -640,10 +657,10 @@ public class JobTests
 			play.NewGame();
 			Assert.Equal("Question", play.Object("Bild").GetComponent<UnityEngine.SpriteRenderer>().sprite.name);
 			play.Set("blog", "5");
-			play.Run("click Karte", "wait 1");
+			play.Run("wait 1", "click Karte", "wait 1");
 			Assert.Equal("Answer", play.Object("Bild").GetComponent<UnityEngine.SpriteRenderer>().sprite.name);
 			Assert.Equal(0f, play.Object("Map").transform.position.y);
-			play.Run("click 7-Zurueck", "click 2-Spielhalle", "click Barkeeper", "wait 0.05");
+			play.Run("click 7-Zurueck", "wait 1", "click Karte", "wait 0.5", "click 2-Spielhalle", "click Barkeeper", "wait 0.05");
 			UnityEngine.Transform popup = play.Object("Popup(Clone)").transform;
 			Assert.True(popup.position.y > 0f);
 			play.Run("wait 0.5");
@@ -663,7 +680,7 @@ public class JobTests
 			play.NewGame();
 			play.Set("t_day", "6");
 			play.Set("t_hour", "8");
-			string lent = play.Run("click 3-Park", "click Rahim", "wait 0.1", "click A2", "wait 0.1", "click A1");
+			string lent = play.Run("wait 1", "click Karte", "wait 0.5", "click 3-Park", "click Rahim", "wait 0.1", "click A2", "wait 0.1", "click A1");
 			Assert.Contains("analytics: Schulden bei Rahim", lent);
 			string repaid = play.Run("click OK", "click Rahim", "wait 0.1", "click A2", "wait 0.1", "click A2");
 			Assert.Contains("analytics: Schulden Rahim beglichen", repaid);

@@ -127,16 +127,17 @@ public class RuleTests
 				("6-Beratung", "7", false), ("6-Beratung", "8", true), ("6-Beratung", "17", true), ("6-Beratung", "18", false) })
 			{
 				play.Set("t_hour", hour);
-				play.Run("click 0-Wohnung", "click " + place, "wait 0.1");
+				play.Run("wait 1", "click Karte", "wait 0.5", "click 0-Wohnung", "wait 1", "click Karte", "wait 0.5", "click " + place, "wait 0.1");
 				Assert.True(open == play.Object(place.Substring(2)).activeSelf, place + " at " + hour);
 				if (!open)
 				{
 					play.Run("click OK");
 				}
 			}
+			play.Run("wait 1", "click Karte", "wait 0.5", "click 0-Wohnung");
 			play.Set("t_hour", "17");
 			play.Set("t_minute", "59");
-			Assert.Contains(play.Says(play.Dialogs.Tonto["nicht_schlafen"]), play.Run("click 0-Wohnung", "click Bett", "wait 0.1", "click A1", "look"));
+			Assert.Contains(play.Says(play.Dialogs.Tonto["nicht_schlafen"]), play.Run("click Bett", "wait 0.1", "click A1", "look"));
 			play.Set("t_hour", "18");
 			play.Set("t_minute", "0");
 			play.Run("click OK", "click Bett", "wait 0.1", "click A1", "wait 3");
@@ -152,7 +153,7 @@ public class RuleTests
 			play.NewGame();
 			play.Set("t_day", "6");
 			play.Set("t_hour", "9");
-			play.Run("click 6-Beratung", "click Selbsttest", "wait 0.1", "click A2", "wait 0.1", "click A1", "wait 0.1");
+			play.Run("wait 1", "click Karte", "wait 0.5", "click 6-Beratung", "click Selbsttest", "wait 0.1", "click A2", "wait 0.1", "click A1", "wait 0.1");
 			Assert.Contains(play.Says(play.Dialogs.Berater["testAuswertung_2"]), play.Run("click A2", "look"));
 			Assert.Equal("2", play.Stat("selbsttests"));
 			Assert.Equal("0", play.Stat("selbsttestAntwortJa"));
@@ -197,7 +198,6 @@ public class RuleTests
 			play.Run("click " + JobTests.RightAnswer(play, quiz, "q5"));
 			Assert.Equal("3", play.Stat("mariusMissionStarted"));
 			Assert.Equal("5", play.Stat("blog"));
-			Engine.Errors.Clear();
 		}
 	}
 
@@ -272,10 +272,11 @@ public class RuleTests
 			play.Set("t_hour", "9");
 			play.Set("karriere", "1");
 			// A missed drop costs a second; when the time runs out there is no bonus.
-			Assert.Contains("Minigames/GameClock/Countdown: 29", play.Run("click 1-Supermarkt", "click Regale", "drag Ware1 0 0", "look"));
+			Assert.Contains("Minigames/GameClock/Countdown: 29", play.Run("wait 1", "click Karte", "wait 0.5", "click 1-Supermarkt", "click Regale", "drag Ware1 0 0", "look"));
 			string result = play.Run("wait 30", "look");
 			Assert.DoesNotContain("Bonus", result);
 			Assert.Contains("Geld verdient: 70€", result);
+			Assert.Equal("95", play.Stat("geld"));
 			Assert.Contains(play.Says(play.Dialogs.Job["karriereUpKasse"]), result);
 			Assert.Equal("2", play.Stat("karriere"));
 			Assert.False(play.Object("JobRegale").activeSelf);
@@ -296,7 +297,7 @@ public class RuleTests
 			play.NewGame();
 			play.Set("t_day", "6");
 			play.Set("t_hour", "19");
-			Assert.Contains(play.Says(play.Dialogs.Gamble["streetfight_evening"]), play.Run("click 5-Gasse", "click Strassenkampf", "look"));
+			Assert.Contains(play.Says(play.Dialogs.Gamble["streetfight_evening"]), play.Run("wait 1", "click Karte", "wait 0.5", "click 5-Gasse", "click Strassenkampf", "look"));
 			play.Set("t_hour", "22");
 			play.Set("status_hengst", "1");
 			Assert.Contains(play.Says(play.Dialogs.Gamble["streetfight_nope"]), play.Run("click OK", "click Strassenkampf", "look"));
