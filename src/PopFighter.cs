@@ -29,10 +29,10 @@ public class PopFighter : MonoBehaviour {
 		GameStats = GameObject.Find("MainGameLogic").GetComponent<GameStats>();
 		Splayer = GameObject.Find("MainGameLogic").GetComponent<Splayer>();
 
-		// Random.Range with int arguments excludes the upper bound, so the last sprite in
-		// AnimalSprites is never picked here; both animals may also get the same sprite.
-		Animal1.sprite = AnimalSprites[Random.Range(0, AnimalSprites.Length-1)];
-		Animal2.sprite = AnimalSprites[Random.Range(0, AnimalSprites.Length-1)];
+		// Random.Range with int arguments excludes the upper bound, so every sprite in
+		// AnimalSprites can be picked here; both animals may also get the same sprite.
+		Animal1.sprite = AnimalSprites[Random.Range(0, AnimalSprites.Length)];
+		Animal2.sprite = AnimalSprites[Random.Range(0, AnimalSprites.Length)];
 		// The button labels come from the sprite asset names, so renaming a sprite changes the
 		// text the player sees.
 		Btn1.GetComponentInChildren<Text>().text = Animal1.sprite.name;

@@ -220,8 +220,9 @@ public class JobTests
 			play.Set("geld", "100");
 			// Money equal to the minimum stake is enough.
 			Assert.Contains("[slide] Einsatz 100..100 = 100", play.Run("click OK", "click Strassenkampf", "look"));
-			string animals = play.Run("click Spielen", "wait 1", "look");
-			Assert.Contains("PopFighter(Clone)/Tier1/Text: ", animals);
+			// The first pick may fall on the last of the scene's four animals.
+			play.Seed(() => UnityEngine.Random.Range(0, 4) == 3);
+			Assert.Contains("PopFighter(Clone)/Tier1/Text: Hamster", play.Run("click Spielen", "wait 1", "look"));
 			play.Seed(() => UnityEngine.Random.Range(1, 3) == 1);
 			Assert.Contains("PopFighter(Clone)/Gewonnen/Betrag: 50 €", play.Run("click Tier1", "wait 5", "look"));
 			Assert.Equal("150", play.Stat("geld"));
