@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Analytics;
+using System.Globalization;
 
 
 /// <summary>
@@ -398,7 +399,7 @@ public class Actions : MonoBehaviour {
 			int moodToShow = 0;
 			// Craving 0..100 is mapped to mood 1..4 and truncated to int first, so fractional
 			// craving is dropped.
-			moodToShow = GameStats.map( (int)(float.Parse( GameStats.getStat("suchtdruck") )),0, 100, 1, 4 );
+			moodToShow = GameStats.map( (int)(float.Parse( GameStats.getStat("suchtdruck"), CultureInfo.InvariantCulture )),0, 100, 1, 4 );
 			MainGameLogic.TontoChar.GetComponent<SetMood>().showMood(moodToShow);
 			return moodToShow;
 		}else{
@@ -437,7 +438,7 @@ public class Actions : MonoBehaviour {
 	}
 
 	public void ckeckCardUnlock(){
-		float drang = float.Parse( GameStats.getStat("suchtdruck") );
+		float drang = float.Parse( GameStats.getStat("suchtdruck"), CultureInfo.InvariantCulture );
 		int extracards =  int.Parse( GameStats.getStat("extracards") );
 		int gspiele =  int.Parse( GameStats.getStat("gspiele") );
 		int iDays = int.Parse(GameStats.getStat("t_day"));

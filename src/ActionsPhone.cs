@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using System.Globalization;
 
 /// <summary>
 /// Story phone calls. Each call is guarded by a bool so it plays at most once until reset is
@@ -84,7 +85,7 @@ public class ActionsPhone : MonoBehaviour {
 			int drang = 0;
 			// Craving is mapped to 1..4 as in checkMood; the message is built from three parts:
 			// craving, number of games, and debts or job or money.
-			drang = GameStats.map( (int)(float.Parse( GameStats.getStat("suchtdruck") )),0, 100, 1, 4 );
+			drang = GameStats.map( (int)(float.Parse( GameStats.getStat("suchtdruck"), CultureInfo.InvariantCulture )),0, 100, 1, 4 );
 			int spiele = int.Parse( GameStats.getStat("gspiele") );
 			// The debt stats for Marius and Rahim are 0/1 flags, so 1050 cannot be reached from
 			// them alone and depends on the Hengst value.

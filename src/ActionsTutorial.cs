@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using System.Globalization;
 
 public class ActionsTutorial : MonoBehaviour {
 
@@ -136,7 +137,7 @@ public class ActionsTutorial : MonoBehaviour {
 
 	public void CheckTutorial(){
 
-		float sd 	= float.Parse (GameStats.getStat ("suchtdruck"));
+		float sd 	= float.Parse (GameStats.getStat ("suchtdruck"), CultureInfo.InvariantCulture);
 		int	warnGO 	= int.Parse (GameStats.getStat ("tutorial_warnGameOver"));
 		int spiele 	= int.Parse (GameStats.getStat ("gspiele"));
 		int warnGa 	= int.Parse (GameStats.getStat ("tutorial_warnGambling"));

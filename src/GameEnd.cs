@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 /// <summary>
 /// The end screen: Jenny calls, then Hengst or Marius, then the verdict, the score and the top-three
@@ -58,7 +59,7 @@ public class GameEnd : MonoBehaviour
 
 		int sucht = 5;
 		if (GameStats.getStat("gameEnd_bad") != "1") {
-			sucht = Mathf.Min(GameStats.map((int)float.Parse(GameStats.getStat("suchtdruck")), 0, 100, 1, 5), 4);
+			sucht = Mathf.Min(GameStats.map((int)float.Parse(GameStats.getStat("suchtdruck"), CultureInfo.InvariantCulture), 0, 100, 1, 5), 4);
 		}
 		int hengst = 2;
 		if (GameStats.getStat("status_hengst") == "1") {

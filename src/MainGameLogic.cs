@@ -288,8 +288,8 @@ public class MainGameLogic : MonoBehaviour
 					hrInt = 7;
 
 					// Day 11 ends the game. It is a win if craving is below 75 or the per-tick
-					// rate is below 0.5, and a loss otherwise. The daily resets below still run
-					// afterwards.
+					// rate is below 0.5, and a loss otherwise. The tick ends there, so nothing of
+					// the next day runs behind the end screen.
 					if (dayInt == 11) {
 						
 						float sdTemp = float.Parse (GameStats.getStat ("suchtdruck"), CultureInfo.InvariantCulture);
@@ -301,6 +301,7 @@ public class MainGameLogic : MonoBehaviour
 						} else {
 							LoseGame ();
 						}
+						return;
 					}
 
 					// Flags that allow one use per day are re-armed. Self-tests get the value 2
@@ -383,14 +384,14 @@ public class MainGameLogic : MonoBehaviour
 				} else {
 					// When riseLevel is false, the stored value is carried through unchanged and
 					// only the display below refreshes.
-					sd = float.Parse (GameStats.getStat ("suchtdruck"));
+					sd = float.Parse (GameStats.getStat ("suchtdruck"), CultureInfo.InvariantCulture);
 				}
 
-				GameStats.setStat ("suchtdruck", sd.ToString ());
+				GameStats.setStat ("suchtdruck", sd.ToString (CultureInfo.InvariantCulture));
 
 				SuchtdruckValue.text = sd.ToString ("F2");
 
-				float sdpt = float.Parse (GameStats.getStat ("suchtdruckProTick"));
+				float sdpt = float.Parse (GameStats.getStat ("suchtdruckProTick"), CultureInfo.InvariantCulture);
 
 				SuchtPlusValue.text = sdpt.ToString ("F2");
 
@@ -442,7 +443,7 @@ public class MainGameLogic : MonoBehaviour
 			sd = 90;
 		}
 
-		GameStats.setStat ("suchtdruck", sd.ToString());
+		GameStats.setStat ("suchtdruck", sd.ToString(CultureInfo.InvariantCulture));
 		guiZeit.text = "07:00";
 
 		// Extracards reset
@@ -456,8 +457,8 @@ public class MainGameLogic : MonoBehaviour
 	/// </summary>
 	public void proTickZunahme(int zunahmeFaktor){
 
-		float sd = float.Parse (GameStats.getStat ("suchtdruck"));
-		float sdpt = float.Parse (GameStats.getStat ("suchtdruckProTick"));
+		float sd = float.Parse (GameStats.getStat ("suchtdruck"), CultureInfo.InvariantCulture);
+		float sdpt = float.Parse (GameStats.getStat ("suchtdruckProTick"), CultureInfo.InvariantCulture);
 		float plusRate = zunahmeFaktor*sd/400;
 
 		sdpt += plusRate;
@@ -468,7 +469,7 @@ public class MainGameLogic : MonoBehaviour
 			sdpt = 0.5f;
 		}
 
-		GameStats.setStat ("suchtdruckProTick", sdpt.ToString());
+		GameStats.setStat ("suchtdruckProTick", sdpt.ToString(CultureInfo.InvariantCulture));
 
 		ETImage.GetComponent <ETMood> ().checkMood (sdpt);
 
@@ -480,17 +481,17 @@ public class MainGameLogic : MonoBehaviour
 	/// example, factor 1 at suchtdruck 50 removes 0.25. The rate never drops below 0.01.
 	/// </summary>
 	public void proTickAbnahme(int abnahmeFaktor){
-		float sd = float.Parse(GameStats.getStat ("suchtdruck"));
+		float sd = float.Parse(GameStats.getStat ("suchtdruck"), CultureInfo.InvariantCulture);
 		float minusRate = abnahmeFaktor * sd / 200;
 
 
-		float sdpt = float.Parse (GameStats.getStat ("suchtdruckProTick"));
+		float sdpt = float.Parse (GameStats.getStat ("suchtdruckProTick"), CultureInfo.InvariantCulture);
 		sdpt -= minusRate;
 		if (sdpt < 0.01f) {
 			sdpt = 0.01f;
 		}
 
-		GameStats.setStat ("suchtdruckProTick", sdpt.ToString ());
+		GameStats.setStat ("suchtdruckProTick", sdpt.ToString (CultureInfo.InvariantCulture));
 
 		ETImage.GetComponent <ETMood> ().checkMood (sdpt);
 
@@ -505,7 +506,7 @@ public class MainGameLogic : MonoBehaviour
 	/// </summary>
 	public void DruckAbnahme(int zeitInMinuten, int einSatz, int maxEin, int levelMinusIn, bool mgTick = false ){
 
-		float sd = float.Parse (GameStats.getStat ("suchtdruck"));
+		float sd = float.Parse (GameStats.getStat ("suchtdruck"), CultureInfo.InvariantCulture);
 
 		// The casts to float keep einSatz / maxEin from being an integer division, which would be
 		// 0 whenever einSatz < maxEin. A maxEin of 0 makes the result a float infinity or NaN.
@@ -516,7 +517,7 @@ public class MainGameLogic : MonoBehaviour
 			newSd = 0;
 		}
 
-		GameStats.setStat ("suchtdruck", newSd.ToString ());
+		GameStats.setStat ("suchtdruck", newSd.ToString (CultureInfo.InvariantCulture));
 		// Invoke cannot pass arguments, so they are held in fields. A second call within one
 		// second overwrites the first call's values before it runs.
 		zeitInMinuten_tmp = zeitInMinuten;
@@ -1228,7 +1229,7 @@ public class MainGameLogic : MonoBehaviour
 
 		GameStateObjects [2].SetActive (true);
 
-		ETImage.GetComponent<ETMood>().checkMood (float.Parse(GameStats.getStat ("suchtdruckProTick")));
+		ETImage.GetComponent<ETMood>().checkMood (float.Parse(GameStats.getStat ("suchtdruckProTick"), CultureInfo.InvariantCulture));
 
 
 		gameIsRunning = true;

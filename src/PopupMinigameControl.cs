@@ -140,8 +140,10 @@ public class PopupMinigameControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Set every frame so the character stays stopped while the popup exists, even if another
-        // popup clears the flag.
-        MainGameLogic.popupIsOpen = true;
+        // popup clears the flag; not once closing, as Destroy waits for the end of the frame.
+        if (fsm.State != States.Close) {
+            MainGameLogic.popupIsOpen = true;
+        }
     }
 
 

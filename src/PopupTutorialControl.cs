@@ -59,8 +59,10 @@ public class PopupTutorialControl : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// stop walking char
-		MainGameLogic.popupIsOpen = true;
+		// stop walking char; not once closing, as Destroy waits for the end of the frame
+		if (fsm.State != States.Close) {
+			MainGameLogic.popupIsOpen = true;
+		}
 	}
 
 

@@ -75,7 +75,7 @@ public class SwingMe : MonoBehaviour
                     swingNewY = valSin;
                 }
             }
-            gameObject.transform.localPosition = new Vector3(startX + swingNewX,startY + swingNewY, gameObject.transform.position.z); 
+            gameObject.transform.localPosition = new Vector3(startX + swingNewX,startY + swingNewY, gameObject.transform.localPosition.z); 
 
         }
 

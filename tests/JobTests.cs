@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 // One test a job of shared/JOBS.md, played through the host's scene.
@@ -91,6 +92,12 @@ public class JobTests
 			Assert.Contains("2-Game/guiTag: Tag 6", hud);
 			Assert.Contains("2-Game/SuchtdruckValue: " + craving.ToString("F2"), hud);
 			Assert.Equal(craving * 2.82f, play.Object("SuchtdruckMask").GetComponent<UnityEngine.RectTransform>().sizeDelta.y, 2);
+			// A comma locale stores and reads the craving alike.
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			play.Run("wait 10");
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+			minutes = int.Parse(play.Stat("t_minute"));
+			Assert.Equal(50f + minutes * 0.1f * 0.9f, float.Parse(play.Stat("suchtdruck")), 3);
 
 			play.Set("suchtdruck", "75.5");
 			play.Run("wait 1.1");
@@ -291,12 +298,15 @@ public class JobTests
 			Assert.Equal("25", play.Stat("geld"));
 
 			float before = float.Parse(play.Stat("suchtdruck"));
+			// The bars swing at their own depth under a parent set deeper.
+			play.Object("11meter").transform.localPosition = new UnityEngine.Vector3(0, 0, 1);
 			play.Run("click Marius", "wait 1", "click A1", "wait 1.2");
 			for (int shot = 0; shot < 5; shot++)
 			{
 				play.Run("tap", "tap", "wait 5.5");
 			}
 			string penalty = play.Run("look");
+			Assert.Equal(0f, play.Object("Bar1").transform.localPosition.z);
 			Assert.Contains("PopupMinigame(Clone)/MariusTexte/Treffer: ", penalty);
 			Assert.Contains("[click] OK", penalty);
 			play.Run("click OK", "wait 1");
