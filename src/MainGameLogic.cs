@@ -409,8 +409,8 @@ public class MainGameLogic : MonoBehaviour
 			} // end for loop
 
 			if (nightsleep) {
-				// t_days holds the day read in the last loop iteration, so the night animation and
-				// the NextMorning call are skipped once day 11 has started.
+				// t_days holds the day read in the last loop iteration. Day 11 has already returned
+				// inside the loop, so the night animation and NextMorning never run for it.
 				if (t_days < 11) {
 					guiZeit.text = "00:00";
 					PopupManager.ShowAnimation ("nacht", true);
