@@ -185,7 +185,7 @@ public class Actions : MonoBehaviour {
 
 
 	public void kasseKlauen(){
-		int theSplay;
+		int tmpGeld;
 		MainGameLogic.proTickZunahme(1);
 		// The chance of being caught grows by one percentage point per day: on day 10 a roll of
 		// 0..99 below 35 means caught, so 35 percent.
@@ -199,13 +199,13 @@ public class Actions : MonoBehaviour {
 			PopupManager.ShowPopup("Diebstahl","polizei",Dialogs.General["meh"]);
 			Splayer.PlayAction(15);
 			GameStats.setStat("karriere","0");
-			theSplay = int.Parse(GameStats.getStat("geld"));
-			theSplay -= 50;
+			tmpGeld = int.Parse(GameStats.getStat("geld"));
+			tmpGeld -= 50;
 			// The fine never drives money below zero.
-			if(theSplay < 0){
-				theSplay = 0;
+			if(tmpGeld < 0){
+				tmpGeld = 0;
 			}
-			GameStats.setStat("geld",theSplay.ToString());
+			GameStats.setStat("geld",tmpGeld.ToString());
 
 		}else{
 			// Random.Range with int arguments excludes the upper bound, so the gain is 1 to 9.
@@ -437,7 +437,7 @@ public class Actions : MonoBehaviour {
 		MainGameLogic.proTickAbnahme(1);
 	}
 
-	public void ckeckCardUnlock(){
+	public void checkCardUnlock(){
 		float drang = float.Parse( GameStats.getStat("suchtdruck"), CultureInfo.InvariantCulture );
 		int extracards =  int.Parse( GameStats.getStat("extracards") );
 		int gspiele =  int.Parse( GameStats.getStat("gspiele") );

@@ -349,12 +349,12 @@ public class MainGameLogic : MonoBehaviour
 				float sd = 0f;
 				if (riseLevel) {
 
-					float olsSd = float.Parse (GameStats.getStat ("suchtdruck"), CultureInfo.InvariantCulture);
+					float oldSd = float.Parse (GameStats.getStat ("suchtdruck"), CultureInfo.InvariantCulture);
 					float proTickSd = float.Parse (GameStats.getStat ("suchtdruckProTick"), CultureInfo.InvariantCulture);
 
 					// Craving grows linearly: each minute adds suchtdruckProTick scaled by
 					// sdptFactor. For example, 0.2 * 0.9 = 0.18 per minute.
-					sd = olsSd + (proTickSd * sdptFactor);
+					sd = oldSd + (proTickSd * sdptFactor);
 
 					// ... Druckoverlay
 
@@ -404,7 +404,7 @@ public class MainGameLogic : MonoBehaviour
 				rt.sizeDelta = new Vector2 (rt.sizeDelta.x, newSdMask);
 
 				//... unlock cards
-				Actions.ckeckCardUnlock ();
+				Actions.checkCardUnlock ();
 
 			} // end for loop
 

@@ -10,7 +10,7 @@ public class PopAutomat : MonoBehaviour
 	public GameObject TextContainerGewonnen;
 	public GameObject TextContainerVerloren;
 	bool doAnimate = true;
-	bool gamebleWinning;
+	bool gambleWinning;
 	
 	public Text GewinnText;
 	public Text VerlustText;
@@ -28,7 +28,7 @@ public class PopAutomat : MonoBehaviour
 
 	public void StartGamble(bool winning, int reingewinn)
 	{
-		gamebleWinning = winning;
+		gambleWinning = winning;
 		ReinGewinn = reingewinn;
 
 		TextContainerGewonnen.SetActive(false);
@@ -61,7 +61,7 @@ public class PopAutomat : MonoBehaviour
 
 	public void stopWalzen()
 	{
-		if(gamebleWinning)
+		if(gambleWinning)
 		{
 			TextContainerGewonnen.SetActive(true);
 			TextContainerVerloren.SetActive(false);

@@ -13,7 +13,7 @@ public class PopPoker : MonoBehaviour {
 	public Sprite[] CardIcons;
 
 	float lVal;
-	bool gamebleWinning;
+	bool gambleWinning;
 	private int ReinGewinn;
 	private MainGameLogic MainGameLogic;
 
@@ -28,7 +28,7 @@ public class PopPoker : MonoBehaviour {
 	/// </summary>
 	public void StartGamble(bool winning, int reingewinn)
 	{
-		gamebleWinning = winning;
+		gambleWinning = winning;
 		ReinGewinn = reingewinn;
 		TextContainerGewonnen.SetActive(false);
 		TextContainerVerloren.SetActive(false);
@@ -79,7 +79,7 @@ public class PopPoker : MonoBehaviour {
 	public void stopAnimation()
 	{
 
-		if (gamebleWinning == true)
+		if (gambleWinning == true)
 		{
 			TextContainerGewonnen.SetActive(true);
 			TextContainerVerloren.SetActive(false);

@@ -12,7 +12,7 @@ public class PopRoulette : MonoBehaviour {
 	public Image Kugel, Dreher;
 
 	float lVal;
-	bool gamebleWinning;
+	bool gambleWinning;
 	private int ReinGewinn;
 	private MainGameLogic MainGameLogic;
 
@@ -27,7 +27,7 @@ public class PopRoulette : MonoBehaviour {
 
 	public void StartGamble(bool winning, int reingewinn)
 	{
-		gamebleWinning = winning;
+		gambleWinning = winning;
 		ReinGewinn = reingewinn;
 		TextContainerGewonnen.SetActive(false);
 		TextContainerVerloren.SetActive(false);
@@ -56,7 +56,7 @@ public class PopRoulette : MonoBehaviour {
 	public void stopAnimation()
 	{
 
-		if (gamebleWinning == true)
+		if (gambleWinning == true)
 		{
 			TextContainerGewonnen.SetActive(true);
 			TextContainerVerloren.SetActive(false);

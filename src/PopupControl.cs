@@ -177,21 +177,21 @@ public class PopupControl : MonoBehaviour {
 			case "Marius":
 				if (DataDB["message"] == "helfen")
 				{
-					string texxt = "";
-					int bloggeraciton = int.Parse(GameStats.getStat("blog"));
+					string messageTxt = "";
+					int currentBlog = int.Parse(GameStats.getStat("blog"));
 					int missionStatus = int.Parse(GameStats.getStat("mariusMissionStarted"));
 					// Status 1–2 picks the line for the current blog value; 3 picks the "_end"
 					// line; any other value leaves the text empty.
 					if (missionStatus >= 1 && missionStatus <=2)
 					{
-						texxt = Dialogs.Marius[DataDB["message"]+bloggeraciton];
+						messageTxt = Dialogs.Marius[DataDB["message"]+currentBlog];
 					}
 					else if (missionStatus == 3)
 					{
-						texxt = Dialogs.Marius[DataDB["message"]+"_end"];
+						messageTxt = Dialogs.Marius[DataDB["message"]+"_end"];
 					}
-					Dialogs.replacePlayerName(ref texxt);
-					goMessage.text = texxt;
+					Dialogs.replacePlayerName(ref messageTxt);
+					goMessage.text = messageTxt;
 				}
 				else
 				{

@@ -19,7 +19,7 @@ public class PopupManager : MonoBehaviour {
     private string tmpJobTitle;
     private string tmpJobMessage;
     public GameObject GameClock;
-    private int minigameRemainigTime;
+    private int minigameRemainingTime;
 
     //PopUp Prefabs
     [Header("POPUP PREFABS")]
@@ -187,7 +187,7 @@ public class PopupManager : MonoBehaviour {
             // The remaining time is set after InvokeRepeating, which is harmless because the first
             // tick comes 1 s later.
             InvokeRepeating("countdownTimer", 1F, 1F);
-            minigameRemainigTime = jobTimeInSeconds;
+            minigameRemainingTime = jobTimeInSeconds;
 
             //Charakter verstecken
             MainGameLogic.HideLocations();
@@ -210,9 +210,9 @@ public class PopupManager : MonoBehaviour {
     /// </summary>
     public void countdownTimer()
     {
-        minigameRemainigTime--;
-        GameClock.GetComponent<GameTimer>().CountdownText.text = minigameRemainigTime.ToString();
-        if (minigameRemainigTime == 0)
+        minigameRemainingTime--;
+        GameClock.GetComponent<GameTimer>().CountdownText.text = minigameRemainingTime.ToString();
+        if (minigameRemainingTime == 0)
         {
             CancelInvoke("countdownTimer");
             showJobResult();
