@@ -472,19 +472,17 @@ public class Actions : MonoBehaviour {
 	}
 
 	public void gamble(string gambleType, int einsatz){
-		string _gambleType = gambleType;
-
 		// The stake must be positive and no more than current money; otherwise nothing is logged
 		// and only a popup is shown.
 		if(einsatz > 0 && einsatz <= int.Parse( GameStats.getStat("geld") ) ){
 			AnalyticsEvent.Custom("Gluecksspiel", new System.Collections.Generic.Dictionary<string, object>{{"Typ",gambleType},{"Einsatz",einsatz}});
 			int gewinn = 0;
 			bool iswin = false;
-			if(_gambleType != "streetfight" ){
+			if(gambleType != "streetfight" ){
 				int chance;
 				int neededChance;
 			
-				if(_gambleType == "poker"){
+				if(gambleType == "poker"){
 					chance = UnityEngine.Random.Range(0,100);
 					neededChance = 8;
 					// Range(0,100) with <= 8 gives a raid chance of 9 in 100. The raid ends the
@@ -500,13 +498,13 @@ public class Actions : MonoBehaviour {
 				if(gewinn == 0){
 					gewinn = 1;
 				}
-				iswin = gewinn > 0 ? true : false;
+				iswin = gewinn > 0;
 			}
 
 			// Each game type reads its own max and eff stats, so adding a type needs matching
 			// stats. Online and blackjack reuse the poker animation, and streetfight shows none
 			// and computes no win here.
-			if(_gambleType == "automat"){
+			if(gambleType == "automat"){
 				int maxGewinn = int.Parse( GameStats.getStat("maxAutomat") );
 				int effSteigerung = int.Parse( GameStats.getStat("effAutomat") );
 				
@@ -514,14 +512,14 @@ public class Actions : MonoBehaviour {
 				MainGameLogic.DruckAbnahme(30, einsatz, maxGewinn, effSteigerung, true);
 				PopupManager.ShowAnimation("automat",iswin,gewinn);
 			}
-			else if(_gambleType == "poker"){
+			else if(gambleType == "poker"){
 				int maxGewinn = int.Parse( GameStats.getStat("maxPoker") );
 				int effSteigerung = int.Parse( GameStats.getStat("effPoker") );
 				
 				MainGameLogic.proTickZunahme(1);
 				MainGameLogic.DruckAbnahme(60, einsatz, maxGewinn, effSteigerung, true);
 				PopupManager.ShowAnimation("poker",iswin,gewinn);
-			}else if(_gambleType == "online"){
+			}else if(gambleType == "online"){
 				int maxGewinn = int.Parse( GameStats.getStat("maxOnline") );
 				int effSteigerung = int.Parse( GameStats.getStat("effOnline") );
 				
@@ -529,14 +527,14 @@ public class Actions : MonoBehaviour {
 				MainGameLogic.DruckAbnahme(60, einsatz, maxGewinn, effSteigerung, true);
 				PopupManager.ShowAnimation("poker",iswin,gewinn);
 			}
-			else if(_gambleType == "blackjack"){
+			else if(gambleType == "blackjack"){
 				int maxGewinn = int.Parse( GameStats.getStat("maxBlackjack") );
 				int effSteigerung = int.Parse( GameStats.getStat("effBlackjack") );
 				
 				MainGameLogic.proTickZunahme(1);
 				MainGameLogic.DruckAbnahme(60, einsatz, maxGewinn, effSteigerung, true);
 				PopupManager.ShowAnimation("poker",iswin,gewinn);
-			}else if(_gambleType == "roulette"){
+			}else if(gambleType == "roulette"){
 				int maxGewinn = int.Parse( GameStats.getStat("maxRoulette") );
 				int effSteigerung = int.Parse( GameStats.getStat("effRoulette") );
 				
@@ -544,7 +542,7 @@ public class Actions : MonoBehaviour {
 				MainGameLogic.DruckAbnahme(60, einsatz, maxGewinn, effSteigerung, true);
 				PopupManager.ShowAnimation("roulette",iswin,gewinn);
 			}
-			else if(_gambleType == "streetfight"){
+			else if(gambleType == "streetfight"){
 				int maxGewinn = int.Parse( GameStats.getStat("maxStreetfight") );
 				int effSteigerung = int.Parse( GameStats.getStat("effStreetfight") );
 				

@@ -508,9 +508,9 @@ public class MainGameLogic : MonoBehaviour
 
 		float sd = float.Parse (GameStats.getStat ("suchtdruck"), CultureInfo.InvariantCulture);
 
-		// The casts to float keep einSatz / maxEin from being an integer division, which would be
+		// The cast to float keeps einSatz / maxEin from being an integer division, which would be
 		// 0 whenever einSatz < maxEin. A maxEin of 0 makes the result a float infinity or NaN.
-		float sdAbnahme = ((sd / 100) * levelMinusIn * ((float)einSatz / (float)maxEin));
+		float sdAbnahme = ((sd / 100) * levelMinusIn * ((float)einSatz / maxEin));
 
 		float newSd = sd - sdAbnahme;
 		if (newSd < 0) {

@@ -57,9 +57,6 @@ public class PopPoker : MonoBehaviour {
         Vector3 start = new Vector3(0,0,0);
         Vector3 end = new Vector3(0, 0, 30);
 
-		RectTransform rt0 = Cards[0].GetComponent<RectTransform>();
-		Vector3 rot = rt0.rotation.eulerAngles;
-		
 		// Tweens a Vector3 from 0 to 30 degrees on z and passes each step to rotC1 to fan the
 		// cards.
 		iTween.ValueTo(gameObject, iTween.Hash("from", start,"to", end, "time", AnimationDuration,"delay",0f,"easeType", iTween.EaseType.easeOutBounce, "onupdatetarget", gameObject, "onupdate", "rotC1" ));

@@ -86,7 +86,6 @@ public class PopupManager : MonoBehaviour {
 		// returns before any clone is made.
 		if (name == "Hengst") {
 			int statusInt = int.Parse(GameStats.getStat("status_hengst"));
-			int schuldenInt = int.Parse(GameStats.getStat("schulden_hengst"));
 			if (statusInt == 1) {
 				ShowPopup("Hengst", "visit_knast", Dialogs.General["ok"]);
 				return;
@@ -233,7 +232,7 @@ public class PopupManager : MonoBehaviour {
         if (IsInvoking("countdownTimer")) {
             //bonus für fertigstellung bevor die zeit abgelaufen ist:
             CancelInvoke("countdownTimer");
-            bonus = (float)earn * 0.25f;
+            bonus = earn * 0.25f;
             earn = earn + Mathf.FloorToInt(bonus);
             GameStats.setStat("geld", (int.Parse(GameStats.getStat("geld")) + Mathf.FloorToInt(bonus)).ToString());
         }
@@ -372,8 +371,7 @@ public class PopupManager : MonoBehaviour {
 			GameObject PopupClone = Instantiate (AnimationFighter, new Vector3(0,0,0),Quaternion.identity) as GameObject;
 			PopupClone.layer = 10;
 			PopupClone.transform.SetParent( GameObject.FindGameObjectWithTag("Canvas").transform, false );
-			int w = reingewinn;
-			PopupClone.GetComponent<PopFighter>().StartGamble(w);
+			PopupClone.GetComponent<PopFighter>().StartGamble(reingewinn);
 		}
 		if (aniName == "berater") {
 			GameObject PopupClone = Instantiate (AnimationBerater, new Vector3(0,0,0),Quaternion.identity) as GameObject;

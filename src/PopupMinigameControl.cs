@@ -97,9 +97,6 @@ public class PopupMinigameControl : MonoBehaviour {
         PopBG.SetActive(true);
         PortraitMarius.SetActive(true);
         MainGameLogic.Minigames[0].SetActive(false);
-        // Parses the stored level, so a missing or non-numeric "level_11meter" stat throws here
-        // before any text is set.
-        int highestLevel = int.Parse(GameStats.getStat("level_11meter"));
 
         MariusTrefferTxt.text = mgsessionScore.ToString();
         MariusLevelTxt.text = newLevel.ToString();
@@ -115,7 +112,6 @@ public class PopupMinigameControl : MonoBehaviour {
         PopBG.SetActive(true);
         PortraitRahim.SetActive(true);
         MainGameLogic.Minigames[1].SetActive(false);
-        int highestLevel = int.Parse(GameStats.getStat("level_skater"));
         // The target of the next level. Example: new level 3, distancePerLevel 500 gives
         // 3*500*0.1 = 150m.
         int nextLevelDistance = Mathf.FloorToInt(newLevel * distancePerLevel * 0.1f);

@@ -108,9 +108,6 @@ public class PopupMultiControl : MonoBehaviour {
 
 		string theNPC = DataDB["name"];
 		string theTitle = DataDB["title"];
-		// Parsed on every click even though no branch uses it, so a non-numeric "geld" stat throws
-		// here before any answer runs.
-		int currentPlayerMoney = int.Parse (GameStats.getStat ("geld"));
 
         // answer 1
 		if(theResponse == "A1"){

@@ -102,7 +102,7 @@ public class PopupTontoPC : MonoBehaviour
         }
 
         // find correct answer
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < possibleAnswers.Length; i++)
         {            
             // Dialog key "_a4" is the right answer. Its shuffled position becomes correctAnswer,
             // 1-based to match antwortNummer. Example: {3,1,4,2} gives correctAnswer 3.
@@ -110,7 +110,7 @@ public class PopupTontoPC : MonoBehaviour
                 correctAnswer = i+1;
             }
         } 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < possibleAnswers.Length; i++)
         {
             Debug.Log(possibleAnswers[i] + " / " + correctAnswer);
         }
