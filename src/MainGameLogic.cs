@@ -669,9 +669,7 @@ public class MainGameLogic : MonoBehaviour
 	/// Maps the hour to four phases: night from 19 to before 6, morning from 6 to before 10, midday
 	/// from 10 to before 16, and evening from 16 to before 19.
 	/// </summary>
-	public void checkDayTime(int theHour){
-
-		int hour = theHour;
+	public void checkDayTime(int hour){
 
 		if (hour >= 19 || hour < 6) {
 			SwitchDaytime (0); // Nacht
